@@ -1,0 +1,36 @@
+using UnityEngine;
+
+public class Video_Add : MonoBehaviour
+{
+    public int Cash;
+    public GameObject Active_Reward;
+    public UILabel Update_Score;
+
+
+	// Use this for initialization
+	void Start ()
+    {
+        // Reads the saved balance; it is 0 when "user_cash" has never been written.
+        Cash = PlayerPrefs.GetInt("user_cash", 0);
+        print("Current cash is :" + Cash);
+    }
+	
+	// Update is called once per frame
+	void Update ()
+    {
+		
+	}
+
+    /// <summary>
+    /// NGUI sends OnClick to the clicked collider's object, and the tap then goes to WatchVedio.
+    /// </summary>
+    void OnClick()
+    {
+        print("Click");
+        WatchVedio();
+    }
+
+    public void WatchVedio()
+    {
+    }
+}
