@@ -3,7 +3,7 @@ using UnityEngine;
 /// <summary>
 /// A stored 0 or a missing key means on, and any other value means off.
 /// </summary>
-public static class Constantss
+public static class Constants
 {
     public static bool isSoundOn()
     {
@@ -31,5 +31,12 @@ public static class Constantss
     public static void setSound(int val)
     {
         PlayerPrefs.SetInt("sound", val);
+    }
+    /// <summary>
+    /// 1 steers by tilt, 2 by the left and right buttons; the main menu stores it.
+    /// </summary>
+    public static int GetControlMode()
+    {
+        return PlayerPrefs.GetInt("control_modes", 1);
     }
 }
