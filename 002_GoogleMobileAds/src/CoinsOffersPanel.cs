@@ -48,7 +48,7 @@ public class CoinsOffersPanel : MonoBehaviour
     {
         Singleton<GameController>.Instance.ref_coinsOfferPanel = this;
     }
-    private void onDisable ()
+    private void OnDisable ()
 	{
   AdsManager.Instance.OnRewardedVideoCallBack -= GetCoins;
     }
@@ -58,7 +58,7 @@ public class CoinsOffersPanel : MonoBehaviour
         checkDay();
     }
 
-  void GetCoins (int cash, string type){}
+  void GetCoins (int cash, string type){ videoCompleteCB(); }
 
     void Update()
     {

@@ -25,7 +25,7 @@ public class DoubleRewerdChecker : MonoBehaviour {
     void Start() {
 
     }
-    void onDisable() {
+    void OnDisable() {
         AdsManager.Instance.OnRewardedVideoCallBack -= GetCoins;
     }
     void Update() {
@@ -37,6 +37,7 @@ public class DoubleRewerdChecker : MonoBehaviour {
         ref_cash.text = (Singleton<GameController>.Instance.Game_Cash + Singleton<GameController>.Instance.SelectedLevel * 30).ToString();
     }
     void GetCoins(int cash, string type) {
+        videoCompleteCB();
     }
     bool isAddAvailable() {
         if (AdsManager.Instance && AdsManager.Instance.HasRewardedVideo())

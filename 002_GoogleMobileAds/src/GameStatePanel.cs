@@ -86,6 +86,15 @@ public class GameStatePanel : BaseUI
 					Singleton<GameController> .Instance.soundController.ref_BikerSound(false);
 		   }
 		
+		if(LevelManager.Instance)
+		{
+			if(isLevelClearState)
+				LevelManager.Instance.PostAWin(Singleton<GameController>.Instance.SelectedLevel);
+			else
+				LevelManager.Instance.PostAFail(Singleton<GameController>.Instance.SelectedLevel);
+			LevelManager.Instance.LevelPopUpManager(Singleton<GameController>.Instance.SelectedLevel);
+		}
+
 		setLuckyLevelStatus();
 		refStoreManager = FindObjectOfType<StoreManager>();
 	}

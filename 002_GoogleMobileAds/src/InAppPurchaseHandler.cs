@@ -3,6 +3,11 @@ using UnityEngine;
 public class InAppPurchaseHandler : MonoBehaviour
 {
     /// <summary>
+    /// Coins of each pack, by the ids PurchasePressed takes: 0 is cp_1, 1 is cp_2, 2 is cp_3.
+    /// </summary>
+    public int[] packCoins;
+
+    /// <summary>
     /// Static flag: only the first handler persists across scenes, and later copies are destroyed
     /// in Start.
     /// </summary>
@@ -16,6 +21,8 @@ public class InAppPurchaseHandler : MonoBehaviour
         {
             DontDestroyOnLoad(gameObject);
             objCreated = true;
+            if (AdsManager.Instance)
+                AdsManager.Instance.OnPurchaseSucceedCallBack += purchaseSucceed;
         }
         else
         {
@@ -58,7 +65,21 @@ public class InAppPurchaseHandler : MonoBehaviour
         }
     }
 
+    void purchaseSucceed(string sku)
+    {
+        int id = System.Array.IndexOf(new string[] { "cp_1", "cp_2", "cp_3", "cp_3", "remove_ads" }, sku);
+        if (id == 4)
+            purchaseRemoveAdds();
+        else
+            Singleton<GameController>.Instance.storeManager.addCoins(packCoins[id]);
+
+        if (Singleton<GameController>.Instance.ref_inAPpCustomeEvents != null)
+            Singleton<GameController>.Instance.ref_inAPpCustomeEvents.PurchaseSuccesCallBackToUI(id);
+    }
+
     public void purchaseRemoveAdds()
     {   
+        PlayerPrefs.SetString("RemoveAds", "true");
+        AdsManager.Instance.HideBanner();
     }
 }

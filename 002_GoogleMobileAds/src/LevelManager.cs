@@ -159,7 +159,10 @@ public class LevelManager : MonoBehaviour
 
     public void InAppPopUpOnGameOver(string BundleID)
     {
-
+        popupgraphics.Price.text = AdsManager.Instance.GetSkuPrice(BundleID);
+        popupgraphics.Buy.onClick.RemoveAllListeners();
+        popupgraphics.Buy.onClick.AddListener(() => AdsManager.Instance.PurchaseProduct(BundleID));
+        popupgraphics.PopUp.SetActive(true);
     }
 
     public void OnCancel()

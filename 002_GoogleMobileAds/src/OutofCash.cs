@@ -41,6 +41,7 @@ public class OutofCash : MonoBehaviour {
 
     void GetCoins ( int cash ,string type)
     {
+        videoCompleteCB ( );
     }
 
     public void WatchVideo()

@@ -32,5 +32,20 @@ public class Video_Add : MonoBehaviour
 
     public void WatchVedio()
     {
+        if (AdsManager.Instance && AdsManager.Instance.HasRewardedVideo())
+        {
+            AdsManager.Instance.OnRewardedVideoCallBack -= GetReward;
+            AdsManager.Instance.OnRewardedVideoCallBack += GetReward;
+            AdsManager.Instance.ShowRewardedVideo(100, "user_cash");
+        }
+    }
+
+    void GetReward(int amount, string type)
+    {
+        AdsManager.Instance.OnRewardedVideoCallBack -= GetReward;
+        Cash = PlayerPrefs.GetInt("user_cash", 0) + amount;
+        PlayerPrefs.SetInt("user_cash", Cash);
+        Active_Reward.SetActive(true);
+        Update_Score.text = "" + Cash;
     }
 }

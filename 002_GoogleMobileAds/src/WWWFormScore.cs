@@ -17,7 +17,7 @@ public class WWWFormScore : MonoBehaviour
 	private string City = string.Empty;
 	private string Name = string.Empty;
 	public string playerPrefsKey = "Country";
-	private Text Status;
+	public Text Status;
 	private string Email;
 	private WWWForm form;
 

@@ -31,5 +31,19 @@ public class Watch_Video_In_Levels_Scene : MonoBehaviour
 
     public void WatchVedio()
     {
+        if (AdsManager.Instance && AdsManager.Instance.HasRewardedVideo())
+        {
+            AdsManager.Instance.OnRewardedVideoCallBack -= GetReward;
+            AdsManager.Instance.OnRewardedVideoCallBack += GetReward;
+            AdsManager.Instance.ShowRewardedVideo(100, "user_cash");
+        }
+    }
+
+    void GetReward(int amount, string type)
+    {
+        AdsManager.Instance.OnRewardedVideoCallBack -= GetReward;
+        Cash = PlayerPrefs.GetInt("user_cash", 0) + amount;
+        PlayerPrefs.SetInt("user_cash", Cash);
+        Active_Reward.SetActive(true);
     }
 }

@@ -76,7 +76,7 @@ public class car_selection : MonoBehaviour {
 	
 	// Update is called once per frame
 	void Update () {
-		
+		total_cash = PlayerPrefs.GetInt("user_cash");
 	}
 	
 	
