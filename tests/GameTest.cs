@@ -1,5 +1,6 @@
 using System;
 using System.Collections;
+using System.Linq;
 using System.Reflection;
 using UnityEngine;
 using Xunit;
@@ -52,4 +53,6 @@ public abstract class GameTest
 	protected static T With<T>(string name = "obj") where T : Component { return Obj(name).AddComponent<T>(); }
 
 	protected static void Tap(GameObject button) { button.SendMessage("OnClick"); }
+
+	protected static bool Played(string clip) { return Host.Played.Any(c => c != null && c.name == clip); }
 }
