@@ -104,7 +104,13 @@ namespace UnityEngine
 			foreach (Component c in components) if (type.IsInstanceOfType(c) && !c.destroyed) return c;
 			return null;
 		}
-		public Component GetComponent(string type) { return components.FirstOrDefault(c => c.GetType().Name == type && !c.destroyed); }
+		public Component GetComponent(string type)
+		{
+			foreach (Component c in components)
+				for (Type t = c.GetType(); t != null && !c.destroyed; t = t.BaseType)
+					if (t.Name == type) return c;
+			return null;
+		}
 		public T GetComponentInChildren<T>()
 		{
 			T c = GetComponent<T>();
