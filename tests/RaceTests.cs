@@ -184,6 +184,14 @@ public class RaceTests : RaceTest
 		Host.Step();
 		Assert.True(bike.player_speed < before + 1);
 		Assert.False(boost.ref_anim.IsPlaying("wheelie"));
+
+		Host.Run(3.1f);
+		Assert.False(boost.Boost_Is_Press);
+		boost.Nitro_Sound = Clip("nitro");
+		boost.Nitro_Value.fillAmount = 1;
+		boost.SendMessage("OnPress", true);
+		Assert.True(boost.Boost_Is_Press);
+		Assert.True(Played("nitro"));
 	}
 
 	[Fact]
