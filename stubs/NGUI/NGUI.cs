@@ -29,10 +29,8 @@ public class UILabel : MonoBehaviour
 
 public class UISprite : MonoBehaviour
 {
-	public Color color = Color.white;
 }
 
 public class TweenPosition : MonoBehaviour
 {
-	public Vector3 from, to;
 }

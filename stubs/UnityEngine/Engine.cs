@@ -13,8 +13,6 @@ namespace UnityEngine
 	{
 		public static float time { get; internal set; }
 		public static float deltaTime { get; internal set; }
-		public static float unscaledDeltaTime { get; internal set; }
-		public static int frameCount { get; internal set; }
 		public static float timeScale = 1f;
 	}
 
@@ -22,7 +20,6 @@ namespace UnityEngine
 	public enum TouchPhase { Began, Moved, Stationary, Ended, Canceled }
 	public struct Touch
 	{
-		public int fingerId;
 		public Vector2 position;
 		public TouchPhase phase;
 	}
@@ -66,9 +63,7 @@ namespace UnityEngine
 		public static void SetFloat(string key, float value) { values[key] = value; }
 		public static void SetString(string key, string value) { values[key] = value; }
 		public static bool HasKey(string key) { return values.ContainsKey(key); }
-		public static void DeleteKey(string key) { values.Remove(key); }
 		public static void DeleteAll() { values.Clear(); }
-		public static void Save() { }
 	}
 
 	public static class Screen
@@ -77,7 +72,7 @@ namespace UnityEngine
 		public static int height { get; internal set; } = 800;
 		public static int sleepTimeout;
 	}
-	public static class SleepTimeout { public const int NeverSleep = -1, SystemSetting = -2; }
+	public static class SleepTimeout { public const int NeverSleep = -1; }
 
 	public enum RuntimePlatform { LinuxPlayer, Android, IPhonePlayer, WindowsEditor }
 	public static class Application
@@ -91,7 +86,6 @@ namespace UnityEngine
 	public static class Debug
 	{
 		public static void Log(object message) { Host.Write(message); }
-		public static void LogWarning(object message) { Host.Write(message); }
 		public static void LogError(object message) { Host.Errors.Add("" + message); Host.Write(message); }
 	}
 
@@ -115,7 +109,7 @@ namespace UnityEngine
 
 	public class Collider : Component
 	{
-		public bool enabled = true, isTrigger;
+		public bool enabled = true;
 	}
 	public class BoxCollider : Collider
 	{
@@ -124,9 +118,8 @@ namespace UnityEngine
 	public class Rigidbody : Component
 	{
 		public bool isKinematic;
-		public float mass = 1;
 		public Vector3 velocity;
-		public void AddForce(Vector3 force) { if (!isKinematic) velocity += force / mass; }
+		public void AddForce(Vector3 force) { if (!isKinematic) velocity += force; }
 	}
 	public class Collision
 	{
@@ -175,11 +168,6 @@ namespace UnityEngine
 				}
 			}
 			return found;
-		}
-		public static bool Raycast(Vector3 origin, Vector3 direction, float maxDistance, int layerMask)
-		{
-			RaycastHit hit;
-			return Raycast(origin, direction, out hit, maxDistance, layerMask);
 		}
 	}
 

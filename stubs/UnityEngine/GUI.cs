@@ -17,15 +17,12 @@ namespace UnityEngine
 	[Serializable]
 	public class GUIStyleState
 	{
-		public Texture2D background;
-		public Color textColor;
 	}
 
 	[Serializable]
 	public class GUIStyle
 	{
 		public GUIStyleState normal = new GUIStyleState(), active = new GUIStyleState(), focused = new GUIStyleState();
-		public int fontSize;
 	}
 
 	public class GUISkin : Object

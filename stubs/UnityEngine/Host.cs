@@ -24,7 +24,7 @@ namespace UnityEngine
 			PlayerPrefs.DeleteAll();
 			OpenedUrls.Clear(); Errors.Clear(); Played.Clear(); later.Clear(); GUI.labels.Clear();
 			QuitRequested = false; AudioListener.pause = false;
-			Time.time = 0; Time.timeScale = 1; Time.frameCount = 0;
+			Time.time = 0; Time.timeScale = 1;
 			Input.held.Clear(); Input.previous.Clear(); Input.touches = new Touch[0];
 			Input.acceleration = Vector3.zero; Input.mousePosition = Vector3.zero; Input.location = new LocationService();
 			SceneManagement.SceneManager.pending = null; SceneManagement.SceneManager.active = "";
@@ -33,10 +33,8 @@ namespace UnityEngine
 		/// <summary>One frame: Start, Update, invokes, coroutines, LateUpdate, a GUI pass, then destroys and scene loads.</summary>
 		public static void Step(float seconds = 1 / 60f)
 		{
-			Time.unscaledDeltaTime = seconds;
 			Time.deltaTime = seconds * Time.timeScale;
 			Time.time += Time.deltaTime;
-			Time.frameCount++;
 			Action[] due = later.ToArray();
 			later.Clear();
 			foreach (Action a in due) a();
