@@ -299,27 +299,18 @@ namespace UnityEngine
 
 		internal static bool Has(MonoBehaviour mb, string name) { return Find(mb.GetType(), name, false) != null; }
 
-		/// <summary>Calls the named method (any access, 0 or 1 argument); a returned IEnumerator is started as a coroutine.</summary>
+		/// <summary>Calls the named method (any access, 0 or 1 argument), if there is one.</summary>
 		internal static object Call(MonoBehaviour mb, string name, object value, bool withArg)
 		{
 			MethodInfo m = Find(mb.GetType(), name, withArg);
 			if (m == null) return null;
 			object[] args = m.GetParameters().Length == 0 ? null : new object[] { value };
-			try
-			{
-				object result = m.Invoke(mb, args);
-				return result;
-			}
-			catch (TargetInvocationException e)
-			{
-				System.Runtime.ExceptionServices.ExceptionDispatchInfo.Capture(e.InnerException).Throw();
-				throw;
-			}
+			return m.Invoke(mb, BindingFlags.DoNotWrapExceptions, null, args, null);
 		}
 
+		/// <summary>Calls the named method; a returned IEnumerator is started as a coroutine.</summary>
 		internal static void Run(MonoBehaviour mb, string name, object value = null, bool withArg = false)
 		{
-			if (!Has(mb, name) && !withArg) return;
 			IEnumerator routine = Call(mb, name, value, withArg) as IEnumerator;
 			if (routine != null) mb.StartCoroutine(routine);
 		}
@@ -470,17 +461,11 @@ namespace UnityEngine
 		internal static void Step(Coroutine c)
 		{
 			if (c.done) return;
-			Coroutine previous = current;
-			current = c;
-			bool more;
-			try { more = c.routine.MoveNext(); }
-			finally { current = previous; }
-			if (!more) { c.done = true; coroutines.Remove(c); return; }
+			if (!c.routine.MoveNext()) { c.done = true; coroutines.Remove(c); return; }
 			c.wait = c.routine.Current;
 			WaitForSeconds w = c.wait as WaitForSeconds;
 			if (w != null) c.until = Time.time + w.seconds;
 		}
-		static Coroutine current;
 
 		static bool Ready(Coroutine c)
 		{

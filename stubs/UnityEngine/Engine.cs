@@ -237,9 +237,8 @@ namespace UnityEngine
 
 	public class AsyncOperation : YieldInstruction
 	{
-		internal bool done;
-		public bool isDone { get { return done; } internal set { done = value; } }
-		public float progress { get { return done ? 1 : 0; } }
+		public bool isDone { get; internal set; }
+		public float progress { get { return isDone ? 1 : 0; } }
 	}
 
 	public class WWWForm { }
