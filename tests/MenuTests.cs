@@ -48,7 +48,7 @@ public class MenuTests : GameTest
 	}
 
 	[Fact]
-	public void Main_menu_stores_toggles_and_control_mode_closes_settings_and_plays()
+	public void Main_menu_mutes_sounds_takes_each_tap_once_and_plays()
 	{
 		Make<AdsManager>(name: "ads", tag: "ad_manager");
 		main_menu_car menu = Make<main_menu_car>(m =>
@@ -57,28 +57,39 @@ public class MenuTests : GameTest
 			m.play_btnR = new Rect(0, 0, 100, 100); m.soundR = new Rect(100, 0, 100, 100);
 			m.music_btnR = new Rect(200, 0, 100, 100); m.control_mode = new Rect(300, 0, 100, 100);
 			m.settingsR = new Rect(400, 0, 100, 100); m.noR = new Rect(500, 0, 100, 100);
-			m.yesR = m.set_backR = m.rate_btnR = m.achR = m.info_btnR = new Rect(0, 700, 1, 1);
+			m.rate_btnR = new Rect(600, 0, 100, 100);
+			m.yesR = m.set_backR = m.achR = m.info_btnR = new Rect(0, 700, 1, 1);
 		});
 		Host.Step();
 		Assert.Contains(AppodealAds.Unity.Api.Appodeal.BANNER_BOTTOM, AppodealAds.Unity.Api.Appodeal.Shown);
 
+		SoundController sound = GameController.Instance.soundController;
+		sound.buttonClick = new AudioClip { name = "click" };
 		Host.Click(150, 50);
 		Host.Click(250, 50);
-		Assert.Equal("yes", PlayerPrefs.GetString("Sound"));
-		Assert.Equal("yes", PlayerPrefs.GetString("Music"));
+		sound.PlayButtonClick();
+		Assert.False(Constants.isSoundOn() || Constants.isMusicOn() || Played("click"));
+		Host.Click(150, 50);
+		Assert.True(Constants.isSoundOn());
 
-		// With settings open the control-mode tap is taken twice and the mode stays.
+		Host.Click(650, 50);
+		Assert.Single(Host.OpenedUrls);
+
 		Host.Click(450, 50);
 		Host.Click(350, 50);
-		Assert.Equal(1, Constants.GetControlMode());
+		Assert.Equal(2, Constants.GetControlMode());
 		Host.Click(550, 50);
 		Host.Click(350, 50);
-		Assert.Equal(2, Constants.GetControlMode());
-		Assert.Equal(2, InGameGUI.control_modes);
+		Assert.Equal(1, Constants.GetControlMode());
+		Assert.Equal(1, InGameGUI.control_modes);
 
 		Host.Click(50, 50);
 		Assert.Equal("main_game_selection", Host.ActiveScene);
 		Assert.False(menu);
+
+		main_menu_car relaunched = Make<main_menu_car>();
+		Assert.Same(relaunched.sound_btn.focused, relaunched.sound_btn.normal);
+		Assert.Same(relaunched.music_btn.active, relaunched.music_btn.normal);
 	}
 
 	[Fact]

@@ -140,9 +140,7 @@ public class main_menu_car : MonoBehaviour {
 		
 		
 		
-		// A stored "yes" sets the mute flag, yet the toggles below store "" when muting and "yes"
-		// when unmuting, so the flag read here is the inverse of the one last saved.
-		if(PlayerPrefs.GetString("Music") == "yes"){
+		if(!Constants.isMusicOn()){
 			isMusicMute = true;
 			music_btn.normal = music_btn.active;
 		}
@@ -151,7 +149,7 @@ public class main_menu_car : MonoBehaviour {
 			music_btn.normal = music_btn.focused;
 		}
 		
-		if(PlayerPrefs.GetString("Sound") == "yes"){
+		if(!Constants.isSoundOn()){
 			isSoundMute = true;
 			sound_btn.normal = sound_btn.active;
 			
@@ -243,54 +241,10 @@ public class main_menu_car : MonoBehaviour {
 		
 			if(!is_quit)
 			GUI.Label(new Rect(400,800,100,50),"Max : " + PlayerPrefs.GetInt("max_money"));
-		// These raw MouseUp checks share rects with GUI.Button calls further down, so one tap can
-		// fire both and toggle twice, undoing itself.
-		if(soundR.Contains(UnityEngine.Event.current.mousePosition) && UnityEngine.Event.current.type == EventType.MouseUp){
-			isSoundMute = !isSoundMute;
-			
-			if(isSoundMute){
-				sound_btn.normal = sound_btn.active;
-				PlayerPrefs.SetString("Sound","");
-			}
-			else{
-				sound_btn.normal = sound_btn.focused;
-				PlayerPrefs.SetString("Sound","yes");	
-			}
-		}
-		if(music_btnR.Contains(UnityEngine.Event.current.mousePosition) && UnityEngine.Event.current.type == EventType.MouseUp){
-			
-			isMusicMute = !isMusicMute;  
-			
-			if(isMusicMute){
-				music_btn.normal = music_btn.active;
-				PlayerPrefs.SetString("Music","");
-			}
-			else{
-				music_btn.normal = music_btn.focused;
-				PlayerPrefs.SetString("Music","yes");
-			}
-		}
 		// control_mode_index must stay in 1..2 so the minus one lands inside a two-entry
 		// control_modes array.
 		if(!is_quit)
 		GUI.DrawTexture(control_mode,control_modes[control_mode_index - 1]);
-		
-		
-		
-		if(rate_btnR.Contains(UnityEngine.Event.current.mousePosition) && UnityEngine.Event.current.type == EventType.MouseUp){
-			Application.OpenURL("https://play.google.com/store/apps/details?id=com.elvorio.simplerally.free&hl=en");
-		}
-		
-		if(achR.Contains(UnityEngine.Event.current.mousePosition) && UnityEngine.Event.current.type == EventType.MouseUp){
-			ads_obj.SendMessage("ShareInfoButtonTouched");
-		}
-		
-		
-		
-		if(settingsR.Contains(UnityEngine.Event.current.mousePosition) && UnityEngine.Event.current.type == EventType.MouseUp){
-			is_settings = true;
-			
-		}
 		
 		}
 		else{
@@ -328,11 +282,11 @@ public class main_menu_car : MonoBehaviour {
 			
 			if(isSoundMute){
 				sound_btn.normal = sound_btn.active;
-				PlayerPrefs.SetString("Sound","");
+				Constants.setSound(1);
 			}
 			else{
 				sound_btn.normal = sound_btn.focused;
-				PlayerPrefs.SetString("Sound","yes");	
+				Constants.setSound(0);
 			}
 			}
 		if(GUI.Button(music_btnR,"",music_btn)){
@@ -341,16 +295,16 @@ public class main_menu_car : MonoBehaviour {
 			
 			if(isMusicMute){
 				music_btn.normal = music_btn.active;
-				PlayerPrefs.SetString("Music","");
+				Constants.setMusic(1);
 			}
 			else{
 				music_btn.normal = music_btn.focused;
-				PlayerPrefs.SetString("Music","yes");
+				Constants.setMusic(0);
 			}
 		}
 			
 		GUI.DrawTexture(control_mode,control_modes[control_mode_index-1]);
-		if(control_mode.Contains(UnityEngine.Event.current.mousePosition) && UnityEngine.Event.current.type == EventType.MouseUp){
+		if(!is_settings && control_mode.Contains(UnityEngine.Event.current.mousePosition) && UnityEngine.Event.current.type == EventType.MouseUp){
 			control_mode_index++;
 			// Cycles 1 to 2 and back to 1; the value is saved and pushed to InGameGUI so the race
 			// uses it.
