@@ -107,6 +107,7 @@ public class RaceTests : RaceTest
 	[Fact]
 	public void Ride_speeds_up_brakes_steers_and_counts_distance_and_score()
 	{
+		main_menu.game_mode = 2;
 		Build();
 		Host.Hold(KeyCode.UpArrow, true);
 		Host.Run(5);
@@ -123,15 +124,21 @@ public class RaceTests : RaceTest
 		Assert.Equal(15, bike.player_speed, 1);
 		Host.Hold(KeyCode.DownArrow, false);
 
+		float z = player.transform.position.z;
 		Host.Hold(KeyCode.LeftArrow, true);
 		Host.Run(4);
 		Assert.Equal(23.14f, player.transform.position.x, 3);
+		Assert.InRange(bike.opposit_lane_dis, 0.01f, (player.transform.position.z - z) / 100);
 		Assert.True(Played("accident_sound"));
 		Assert.NotNull(GameObject.Find("Dust(Clone)"));
 		Host.Hold(KeyCode.LeftArrow, false);
 		Host.Hold(KeyCode.RightArrow, true);
 		Host.Run(6);
 		Assert.Equal(36.9f, player.transform.position.x, 3);
+		float opposing = bike.opposit_lane_dis;
+		player.transform.position = new Vector3(25, 0, player.transform.position.z);
+		Host.Step();
+		Assert.Equal(opposing, bike.opposit_lane_dis);
 	}
 
 	[Theory]
@@ -280,6 +287,9 @@ public class RaceTests : RaceTest
 		Assert.Equal(0.9f, bike.Slider.fillAmount, 3);
 		player.SendMessage("OnTriggerEnter", hit);
 		Assert.Equal(90, bike.Health);
+		bike.close_calls = 4;
+		gui.call_game_end();
+		Assert.Equal(520, PlayerPrefs.GetInt("TotalCoins"));
 
 		bike.Health = 10;
 		Host.Run(2.1f);

@@ -172,6 +172,8 @@ public class player_controls : MonoBehaviour {
 
 	private bool opposing_lane;
 	
+	private bool flag_op_lane;
+	
 	private float temp_op_lane;
 	
 	private float last_op_lane;
@@ -525,9 +527,9 @@ public class player_controls : MonoBehaviour {
 		{
 			if(POS.x < 29.0f)
 			{
-				if(!opposing_lane)
+				if(!flag_op_lane)
 				{
-					opposing_lane = true;
+					flag_op_lane = true;
 					last_op_lane = POS.z;
 				}
 				else
@@ -543,7 +545,7 @@ public class player_controls : MonoBehaviour {
 			}
 			else
 			{
-				opposing_lane = true;
+				flag_op_lane = false;
 				show_op_lane_dis = 0f;
 			}
 		}
@@ -994,7 +996,7 @@ public class player_controls : MonoBehaviour {
 		// Setting this again restarts the blink window that reset_player ends 1 s later.
 		flag_collided = true;
 		
-		Slider.fillAmount = 1f;
+		Slider.fillAmount = Health / 100f;
 		
 		StartCoroutine("reset_player");
 	}
