@@ -450,7 +450,7 @@ public class RewardTests : GameTest
 			PlayerPrefs.SetString("PlayerGPS", "rider@mail.example");
 			form.StartCoroutine(form.PushData());
 			StepUntil(() => server.Requests.Count > 1);
-			Assert.Equal("http://www.subscribe.example/xee/subscribe.php?name=Tag&email=rider@mail.example&city=PK", server.Requests[1]);
+			Assert.Equal("http://www.subscribe.example/xee/subscribe.php?name=Tag&email=rider%40mail.example&city=PK", server.Requests[1]);
 		}
 	}
 
@@ -461,8 +461,11 @@ public class RewardTests : GameTest
 		using (Loopback server = new Loopback("<GeocodeResponse><status>ZERO_RESULTS</status></GeocodeResponse>"))
 		{
 			Make<WWWFormScore>(f => f.Status = With<Text>());
+			Host.Gps(true, 1, 2, true);
+			WWWFormScore failed = Make<WWWFormScore>(f => f.Status = With<Text>());
 			Host.Run(0.5f);
 			Assert.Empty(server.Requests);
+			Assert.Equal("Input location Stop", failed.Status.text);
 			Host.Gps(true, 1, 2);
 			Make<WWWFormScore>(f => f.Status = With<Text>());
 			StepUntil(() => server.Requests.Count > 0);

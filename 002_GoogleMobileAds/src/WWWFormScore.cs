@@ -50,7 +50,7 @@ public class WWWFormScore : MonoBehaviour
 			Name = Account.ToString ();
 			City = PlayerPrefs.GetString ("Country");
 		
-			highscore_url = "http://www.subscribe.example/xee/subscribe.php?name=" + Name + "&email=" + Email + "&city=" + City;
+			highscore_url = "http://www.subscribe.example/xee/subscribe.php?name=" + Name + "&email=" + System.Uri.EscapeDataString(Email) + "&city=" + City;
 		}
 
 		WWW www = new WWW(highscore_url);
@@ -91,7 +91,7 @@ public class WWWFormScore : MonoBehaviour
 			maximumWait--;
 		}
 
-		if (maximumWait < 1 && Input.location.status == LocationServiceStatus.Failed)
+		if (maximumWait < 1 || Input.location.status == LocationServiceStatus.Failed)
 		{
 			Status.text =  "Input location Stop";
 			Input.location.Stop();
@@ -111,6 +111,7 @@ public class WWWFormScore : MonoBehaviour
 		
 		if (www.error != null) {
 			Status.text =  www.error;
+			yield break;
 		}
 
 		XmlDocument reverseGeocodeResult = new XmlDocument();

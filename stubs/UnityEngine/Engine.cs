@@ -30,7 +30,8 @@ namespace UnityEngine
 		public bool isEnabledByUser { get; internal set; }
 		public LocationServiceStatus status { get; internal set; }
 		public LocationInfo lastData { get; internal set; }
-		public void Start() { status = isEnabledByUser ? LocationServiceStatus.Running : LocationServiceStatus.Failed; }
+		internal bool fails;
+		public void Start() { status = isEnabledByUser && !fails ? LocationServiceStatus.Running : LocationServiceStatus.Failed; }
 		public void Stop() { status = LocationServiceStatus.Stopped; }
 	}
 

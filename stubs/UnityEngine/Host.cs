@@ -55,9 +55,9 @@ namespace UnityEngine
 		public static void Touches(params Touch[] touches) { Input.touches = touches; }
 		public static void Tilt(Vector3 acceleration) { Input.acceleration = acceleration; }
 		public static void Mouse(Vector3 position) { Input.mousePosition = position; }
-		public static void Gps(bool enabledByUser, float latitude, float longitude)
+		public static void Gps(bool enabledByUser, float latitude, float longitude, bool fails = false)
 		{
-			Input.location = new LocationService { isEnabledByUser = enabledByUser, lastData = new LocationInfo { latitude = latitude, longitude = longitude } };
+			Input.location = new LocationService { isEnabledByUser = enabledByUser, fails = fails, lastData = new LocationInfo { latitude = latitude, longitude = longitude } };
 		}
 
 		/// <summary>A mouse-up at this point of the 1280x800 screen, delivered to every OnGUI.</summary>
