@@ -295,6 +295,8 @@ public class MenuTests : GameTest
 		quit.MoreGamesPressed();
 		quit.Game2Pressed();
 		Assert.Equal(2, Host.OpenedUrls.Distinct().Count(u => u.StartsWith("https://play.google.com/store/apps/")));
+		quit.RateUsPressed();
+		Assert.Equal("https://play.google.com/store/apps/details?id=com.elvorio.simplerally.free", Host.OpenedUrls.Last());
 		quit.YesPressed();
 		Assert.True(Host.QuitRequested);
 	}
@@ -314,6 +316,12 @@ public class MenuTests : GameTest
 		Assert.Equal(new[] { "https://store.example/g1", "https://store.example/g2", "https://store.example/g3" }, Host.OpenedUrls.OrderBy(u => u));
 		Assert.NotNull(buttons[0].GetComponent<Image>().overrideSprite);
 		Assert.Null(buttons[3].GetComponent<Image>().overrideSprite);
+
+		File.WriteAllText(file, "<MoreGames><Android><TAG>" + games + games + "</TAG></Android></MoreGames>");
+		buttons = Enumerable.Range(0, 5).Select(i => { Button b = With<Button>("repeat" + i); b.gameObject.AddComponent<Image>(); return b; }).ToArray();
+		Make<ReadData>(r => { r.URL = "file://" + file; r.StoreName = ReadData.Store.TAG; r.MoreGamesPanel = buttons; });
+		Host.Run(0.1f);
+		Assert.Equal(3, buttons.Count(b => b.GetComponent<Image>().overrideSprite != null));
 	}
 
 	[Fact]

@@ -35,7 +35,7 @@ public class QuitUIController : MonoBehaviour {
     }
 
 	public void RateUsPressed () { 
-		Application.OpenURL ("https://play.google.com/store/apps/details?id=");
+		Application.OpenURL ("https://play.google.com/store/apps/details?id=com.elvorio.simplerally.free");
 	}
 
     public void Game1Pressed()

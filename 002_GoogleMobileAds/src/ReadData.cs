@@ -2,6 +2,7 @@ using UnityEngine;
 using System.Collections;
 using UnityEngine.UI;
 using System.Xml;
+using System.Linq;
 
 public class ReadData : MonoBehaviour {
 
@@ -136,13 +137,12 @@ public class ReadData : MonoBehaviour {
 
 
 	/// <summary>
-	/// Keeps picking random games until five are chosen or every game has been used. A repeated
-	/// screenshot is rejected and the method draws again, so two entries with the same screenshot
-	/// could make it keep drawing forever.
+	/// Keeps picking random games until five are chosen or every distinct screenshot has been
+	/// used. A repeated screenshot is rejected and the method draws again.
 	/// </summary>
 	void RandomTitle()
 	{
-		if (counter1 >4 || counter1 >= GameScreenshot.Length) {
+		if (counter1 >4 || counter1 >= GameScreenshot.Distinct().Count()) {
 			return;
 		}
 
