@@ -75,7 +75,7 @@ public class RewardTests : GameTest
 
 		doubler.WatchVideoo();
 		Host.Step();
-		Assert.Equal(690 + bonus + 200, Coins);
+		Assert.Equal(690 + bonus + 100, Coins);
 		Assert.Equal("190", doubler.ref_cash.text);
 		Assert.Equal("Your reward have been doubled.", doubler.ref_congratesPanel.GetComponent<CongratsPanel>().ref_message.text);
 
@@ -148,7 +148,7 @@ public class RewardTests : GameTest
 		Assert.True(offers.ref_congratesPanel.activeSelf);
 		offers.disableCongratsPanel();
 		Host.Step();
-		Assert.Equal("Collect in \n59m:59s", offers.ref_timeRemaining.text);
+		Assert.Equal("Collect in \n1h:59m:59s", offers.ref_timeRemaining.text);
 		offers.BtnClicked(0);
 		Host.Run(0.2f);
 		Assert.Equal(550, Coins);
@@ -290,6 +290,8 @@ public class RewardTests : GameTest
 		Assert.Equal(500, Coins);
 		Assert.Empty(raised);
 
+		With<InAppCustomEvents>();
+		Host.Step();
 		OpenIAB.TestPurchasesSucceed = true;
 		shop.PurchasePressed(1);
 		Assert.Equal(800, Coins);

@@ -201,12 +201,11 @@ public class CoinsOffersPanel : MonoBehaviour
         }
         else
         {
-            // The countdown uses only the minute and second parts of the elapsed span, e.g.
-            // 0:10:15 elapsed shows "49m:44s".
-            ref_timeRemaining.text = "Collect in \n" + (59 - Difference.Minutes) + "m:" + (59 - Difference.Seconds) + "s";
+            // The countdown counts down from 1h:59m:59s, e.g. 0:10:15 elapsed shows "1h:49m:44s".
+            ref_timeRemaining.text = "Collect in \n" + (1 - Difference.Hours) + "h:" + (59 - Difference.Minutes) + "m:" + (59 - Difference.Seconds) + "s";
             if (ref_MiniPanel.GetComponent<MiniPanel>() != null)
             {
-                ref_MiniPanel.GetComponent<MiniPanel>().ref_message.text = "Come back in " + (59 - Difference.Minutes) + "m:" + (59 - Difference.Seconds) + "s\nOR Watch Video to earn dollars";
+                ref_MiniPanel.GetComponent<MiniPanel>().ref_message.text = "Come back in " + (1 - Difference.Hours) + "h:" + (59 - Difference.Minutes) + "m:" + (59 - Difference.Seconds) + "s\nOR Watch Video to earn dollars";
             }
             interactFalse();
         }

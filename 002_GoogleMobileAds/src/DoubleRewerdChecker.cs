@@ -61,7 +61,7 @@ public class DoubleRewerdChecker : MonoBehaviour {
         GetComponent<GameStatePanel>().via_bonusPanel = false;
         ref_congratesPanel.GetComponent<CongratsPanel>().ref_message.text = "Your reward have been doubled.";
         if (Singleton<GameController>.Instance.storeManager != null)
-            Singleton<GameController>.Instance.storeManager.addCoins(Singleton<GameController>.Instance.Game_Cash * 2);
+            Singleton<GameController>.Instance.storeManager.addCoins(Singleton<GameController>.Instance.Game_Cash);
         updateCash();
         ref_congratesPanel.SetActive(true);
     }

@@ -13,7 +13,8 @@ public class InAppCustomEvents : MonoBehaviour
     void Awake()
     {
         // Ref
-        Singleton<GameController>.Instance.ref_inAPpCustomeEvents = this;
+        if (!isCreated)
+            Singleton<GameController>.Instance.ref_inAPpCustomeEvents = this;
         gameObject.name = GetType().ToString();
 
         // Keep a single instance between scenes
