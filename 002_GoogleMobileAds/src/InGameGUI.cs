@@ -416,9 +416,9 @@ public class InGameGUI : MonoBehaviour
 			
 			final_cash = cashier[0]+cashier[1]+cashier[2]+cashier[3];
 			
-			int total_games_played = PlayerPrefs.GetInt("TotalCoins",500);
+			int total_games_played = PlayerPrefs.GetInt("TotalCoins",0);
         	total_games_played = total_games_played + final_cash;
-			PlayerPrefs.SetInt("TotalCoins",total_games_played);
+			Singleton<GameController>.Instance.storeManager.addCoins(final_cash);
 			
 			
 			print("final_cash "+final_cash);
