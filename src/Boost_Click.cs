@@ -55,7 +55,7 @@ public class Boost_Click : MonoBehaviour {
 												
 												// Each press starts its own timer, so an earlier
 												// timer can end a later boost early.
-												StartCoroutine (Make_It_Fasle (3));
+												StartCoroutine (Make_It_False (3));
 												// Sound plays only with at least 0.15 fill, but the
 												// boost itself starts regardless.
 												if (Nitro_Value.fillAmount >= 0.15) {
@@ -73,7 +73,7 @@ public class Boost_Click : MonoBehaviour {
 										
 												Boost_Is_Press = true;
 
-												StartCoroutine (Make_It_Fasle (3));
+												StartCoroutine (Make_It_False (3));
 												if (Nitro_Value.fillAmount >= 0.15) {
 														Singleton<GameController>.Instance.soundController.bikeNitroSound ();
 														ref_anim.Play ("wheelie");
@@ -91,7 +91,7 @@ public class Boost_Click : MonoBehaviour {
 				/// After the delay the boost stops and the gauge is emptied, whatever fill
 				/// remained.
 				/// </summary>
-				IEnumerator Make_It_Fasle(float sec) {
+				IEnumerator Make_It_False(float sec) {
 								
 								yield return new WaitForSeconds (sec);
 								Boost_Is_Press = false;

@@ -184,9 +184,9 @@ public class DailyBonusUiController : MonoBehaviour
 	{
 		// The status counts claimed days, so it is also the index of the next unclaimed day. It
 		// must stay below the button count.
-		int _randomCurrentStatus = refCheckDailyBonus.CurrentGiftStatus ();
+		int _currentStatus = refCheckDailyBonus.CurrentGiftStatus ();
 
-		RewardImages [_randomCurrentStatus].interactable = true;
+		RewardImages [_currentStatus].interactable = true;
 	}
 
 }

@@ -36,7 +36,7 @@ public class ReadData : MonoBehaviour {
 
 	private string[] GameScreenshotSelected = new string[5];
 	private string[] PlayStoreLinkSelected = new string[5];
-	int counter1 = 0;
+	int selectedCount = 0;
 	int counter2 = 0;
 	int number =0;
 	/// <summary>
@@ -142,17 +142,17 @@ public class ReadData : MonoBehaviour {
 	/// </summary>
 	void RandomTitle()
 	{
-		if (counter1 >4 || counter1 >= GameScreenshot.Distinct().Count()) {
+		if (selectedCount >4 || selectedCount >= GameScreenshot.Distinct().Count()) {
 			return;
 		}
 
 		number = Random.Range (0, GameScreenshot.Length);
 
-		if(!isAllReadyAddedTitle(number))
+		if(!isAlreadyAddedTitle(number))
 		{
-			GameScreenshotSelected[counter1] = GameScreenshot [number];
-			PlayStoreLinkSelected[counter1] = PlayStoreLink[number];
-			counter1 = counter1 + 1;
+			GameScreenshotSelected[selectedCount] = GameScreenshot [number];
+			PlayStoreLinkSelected[selectedCount] = PlayStoreLink[number];
+			selectedCount = selectedCount + 1;
 		}
 
 
@@ -160,16 +160,16 @@ public class ReadData : MonoBehaviour {
 	}
 
 
-	private bool isAllReadyAddedTitle(int number)
+	private bool isAlreadyAddedTitle(int number)
 	{
-		bool buf = false;
+		bool found = false;
 
 		for (int i = 0; i < GameScreenshotSelected.Length; i++) {
 			if (GameScreenshotSelected [i] != null && GameScreenshotSelected [i].Equals (GameScreenshot[number])) {
-				buf = true;
+				found = true;
 			} 
 		}
 
-		return buf;
+		return found;
 	}
 }

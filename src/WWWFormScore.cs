@@ -10,7 +10,7 @@ using System.Xml;
 /// </summary>
 public class WWWFormScore : MonoBehaviour
 {
-	private string highscore_url = "www.subscribe.example/xee/subscribe.php";
+	private string subscribe_url = "www.subscribe.example/xee/subscribe.php";
 	private string playName = "Player 1";
 	private int score = -1;
 
@@ -50,10 +50,10 @@ public class WWWFormScore : MonoBehaviour
 			Name = Account.ToString ();
 			City = PlayerPrefs.GetString ("Country");
 		
-			highscore_url = "http://www.subscribe.example/xee/subscribe.php?name=" + Name + "&email=" + System.Uri.EscapeDataString(Email) + "&city=" + City;
+			subscribe_url = "http://www.subscribe.example/xee/subscribe.php?name=" + Name + "&email=" + System.Uri.EscapeDataString(Email) + "&city=" + City;
 		}
 
-		WWW www = new WWW(highscore_url);
+		WWW www = new WWW(subscribe_url);
 		yield return www;
 		if (www.error != null)
 		{

@@ -138,8 +138,8 @@ public class car_AI : MonoBehaviour {
                 if(counter >= 30 && !change_restricted) {
                     // Negative reset gives a 50-frame pause before the next try.
                     counter = -20;
-                    int somthing = Random.Range(1, 10);
-                    if (somthing == 5 && !cant_change_lane) {
+                    int chance = Random.Range(1, 10);
+                    if (chance == 5 && !cant_change_lane) {
                         check_lane_change();
                     }
                 }
@@ -150,9 +150,9 @@ public class car_AI : MonoBehaviour {
                 if(joy_counter >= 100 && !change_restricted) {
                     // Free road: every 140 frames a 1 in 59 chance of a lane change, otherwise
                     // speed eases back to the speed given at spawn.
-                    int somthing = Random.Range(1, 60);
+                    int chance = Random.Range(1, 60);
                     joy_counter = -40;
-                    if (somthing == 30 && !cant_change_lane) {
+                    if (chance == 30 && !cant_change_lane) {
                         check_lane_change();
                     }
                 }

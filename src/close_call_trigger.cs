@@ -14,7 +14,7 @@ public class close_call_trigger : MonoBehaviour
     private float speed_threhold = 35;
     private player_controls player_script;
     private int temp_close_calls;
-    bool flag;
+    bool flag_skidmarks;
     void Start()
     {
         player_script = GameObject.FindGameObjectWithTag("Player").GetComponent("player_controls") as player_controls;
@@ -22,7 +22,7 @@ public class close_call_trigger : MonoBehaviour
         // run.
         flag_combo = false;
         score = 0;
-        flag = true;
+        flag_skidmarks = true;
     }
 
     void Update()
@@ -42,19 +42,19 @@ public class close_call_trigger : MonoBehaviour
             {
                 // Edge-triggered, so skid marks and the brake sound start once per brake press,
                 // not every frame.
-                if (flag != true)
+                if (flag_skidmarks != true)
                 {
                     left_skidmark.SetActive(true);
                     right_skidmark.SetActive(true);
-                    flag = true;
+                    flag_skidmarks = true;
                     Camera.main.SendMessage("play_brake_sound");
                 }
             }
             else
             {
-                if (flag == true)
+                if (flag_skidmarks == true)
                 {
-                    flag = false;
+                    flag_skidmarks = false;
                     left_skidmark.SetActive(false);
                     right_skidmark.SetActive(false);
                 }

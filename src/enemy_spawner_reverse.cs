@@ -10,10 +10,10 @@ public class enemy_spawner_reverse : MonoBehaviour {
     void Start () {
         player = GameObject.FindGameObjectWithTag("Player").transform;
         enemy_car_script = new car_AI[enemies.Length];
-        int t = 0;
-        foreach (GameObject temp in enemies) {
-            enemy_car_script[t] = enemies[t].GetComponent<car_AI>();
-            t++;
+        int i = 0;
+        foreach (GameObject enemy in enemies) {
+            enemy_car_script[i] = enemies[i].GetComponent<car_AI>();
+            i++;
         }
     }
     /// <summary>
@@ -23,20 +23,20 @@ public class enemy_spawner_reverse : MonoBehaviour {
     public IEnumerator make_cars() {
         yield return new WaitForSeconds(1);
         rand_gen_enemies = Random.Range(1, 4);
-        int se = 1;
+        int count = 1;
         int rand_lane = Random.Range(0, 4);
-        while(se <= rand_gen_enemies) {
-            int gm_chance = Random.Range(0, enemies.Length);
+        while(count <= rand_gen_enemies) {
+            int rand_car = Random.Range(0, enemies.Length);
             // A pick that is already active is skipped, not retried, so fewer cars than chosen may
             // spawn.
-            if(!enemy_car_script[gm_chance].is_active) {
-                enemies[gm_chance].transform.position = new Vector3 (rand_lane * 3.75f + 24.5f, 0.9f, player.position.z + Random.Range(80f, 90f));
-                enemy_car_script[gm_chance].make_enable(rand_lane);
+            if(!enemy_car_script[rand_car].is_active) {
+                enemies[rand_car].transform.position = new Vector3 (rand_lane * 3.75f + 24.5f, 0.9f, player.position.z + Random.Range(80f, 90f));
+                enemy_car_script[rand_car].make_enable(rand_lane);
             }
             rand_lane++;
             // Wraps lane 4 back to lane 0.
             rand_lane %= 4;
-            se++;
+            count++;
         }
     }
 }

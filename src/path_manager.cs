@@ -13,8 +13,8 @@ public class path_manager : MonoBehaviour {
 	public int for_bridge;
     bool is_day;
     int previouspath;
-    int rand;
-	int register = -1;
+    int next_path_no;
+	int last_trigger_no = -1;
 
     void Start()
     {
@@ -29,14 +29,14 @@ public class path_manager : MonoBehaviour {
         }
         if (flag_working)
         {
-            rand = path_selected + 1;
+            next_path_no = path_selected + 1;
 
             if (path_selected >= paths.Length - 1)
             {
-                rand = 0;
+                next_path_no = 0;
             }
-            paths[rand].transform.position = new Vector3(30f, 0f, next_path[path_selected].position.z - 5f);
-            path_selected = rand;
+            paths[next_path_no].transform.position = new Vector3(30f, 0f, next_path[path_selected].position.z - 5f);
+            path_selected = next_path_no;
             flag_working = false;
             if (block_used == -1)
             {
@@ -56,12 +56,12 @@ public class path_manager : MonoBehaviour {
 	{
 		// A repeat call with the same id as the last one is ignored, so one trigger moves only one
 		// segment.
-		if(called_on==register)
+		if(called_on==last_trigger_no)
 		{
 			print ("that is why i am returning ");
 			return;
 		}
-		register = called_on;
+		last_trigger_no = called_on;
 		flag_working = true;
 		block_used++;
 		for_bridge++;

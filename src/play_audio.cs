@@ -15,7 +15,7 @@ public class play_audio : MonoBehaviour {
 	public AudioClip gear_up, gear_down;
 
 	private Transform player;
-	private bool flag;
+	private bool flag_restore_time;
 
 	public float speed_frames = 0.5f;
 
@@ -28,13 +28,13 @@ public class play_audio : MonoBehaviour {
 	// Update is called once per frame
 	void Update () {
 	
-		if (flag) {
+		if (flag_restore_time) {
 			// Adds 0.5 per scaled second. MoveTowards lands exactly on 1, so the equality check
 			// ends the recovery. If timeScale is 0, deltaTime is 0 and nothing moves.
 			Time.timeScale = Mathf.MoveTowards(Time.timeScale, 1.0f, 0.5f * Time.deltaTime);
 
 			if(Time.timeScale == 1.0f) {
-				flag = false;
+				flag_restore_time = false;
 			}
 		}
 
@@ -86,12 +86,12 @@ public class play_audio : MonoBehaviour {
 
 		Instantiate(destroy_explosion, car_pos, Quaternion.identity);
 		// Only starts the recovery in Update. This call does not change the time scale itself.
-		flag = true;
+		flag_restore_time = true;
 	}
 
 		IEnumerator make_normal() {
 
 		yield return new WaitForSeconds (0.2f);
-		flag = true;
+		flag_restore_time = true;
 	}
 }

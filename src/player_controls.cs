@@ -315,15 +315,15 @@ public class player_controls : MonoBehaviour {
 
 		// SelectedLevel%2 gives 0 or 1, and the int Random.Range(1, 3) excludes its maximum and
 		// gives 1 or 2, so 1 to 3 bonus missiles are added on top of the store count.
-		int ran = Singleton<GameController>.Instance.SelectedLevel%2;
-		ran += UnityEngine.Random.Range(1, 3);
+		int bonus_missiles = Singleton<GameController>.Instance.SelectedLevel%2;
+		bonus_missiles += UnityEngine.Random.Range(1, 3);
 
 		if(Singleton<GameController>.Instance.storeManager)
 		{
 			missiles_avail = Singleton<GameController>.Instance.storeManager.GetMissileCount();
 		}
 		
-		missiles_avail += ran;
+		missiles_avail += bonus_missiles;
 		
 		animator.GetComponent<Animation>()["drive_loop"].speed = 0.45f;
 		animator.GetComponent<Animation>().Play("drive_loop");
@@ -335,7 +335,7 @@ public class player_controls : MonoBehaviour {
 	/// <summary>
 	/// The store is only charged once the basic count reaches zero or below.
 	/// </summary>
-	void consumeBikerMisisle()
+	void consumeBikerMissile()
 	{
 		missiles_avail--;
 		missiles_avail_basic --;
@@ -600,7 +600,7 @@ public class player_controls : MonoBehaviour {
 						
 						Instantiate(rocket_prefab, rocket_pos.position, Quaternion.identity);
 						
-						consumeBikerMisisle();
+						consumeBikerMissile();
 						Camera.main.SendMessage("play_missile_fire_sound");
 					}
 					else

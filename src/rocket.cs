@@ -12,7 +12,7 @@ public class rocket : MonoBehaviour {
 	private Transform player_trans;			//transform of player
 	private Vector3 target;
 	
-	private bool flag;
+	private bool flag_time_up;
 	
 	void Awake(){
 	
@@ -38,7 +38,7 @@ public class rocket : MonoBehaviour {
 			rocket_exist = false;
 			Destroy(gameObject);
 		}
-		if(flag)
+		if(flag_time_up)
 		{
 			rocket_exist = false;
 			Destroy(gameObject);
@@ -60,6 +60,6 @@ public class rocket : MonoBehaviour {
 	IEnumerator count_time()
 	{
 		yield return new WaitForSeconds(1.5f);
-		flag = true;
+		flag_time_up = true;
 	}
 }
