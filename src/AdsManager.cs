@@ -16,7 +16,7 @@ public class AdsManager : MonoBehaviour, AppodealAds.Unity.Common.IRewardedVideo
 			// Looked up lazily; the result stays null if no AdsManager exists in the scene.
 			if (_instance == null)
 			{
-				_instance = FindObjectOfType(typeof (AdsManager)) as AdsManager;
+				_instance = FindObjectOfType<AdsManager>();
 				
 			}
 

@@ -36,10 +36,6 @@ public class CamSmoothFollow : MonoBehaviour
 		if (!target)
 			return;
 
-		 float wantedHeight = target.position.y + height;
-
-		 float currentHeight = transform.position.y;
-
 		float proper_distance = transform.position.x;
 		float target_distance = target.position.x;
 
@@ -52,10 +48,8 @@ public class CamSmoothFollow : MonoBehaviour
 		
 		if ( proper_distance > 33.76f)
 			proper_distance = 33.76f;
-		float new_distance = proper_distance;
-
 		Vector3 temp = transform.position;
-		temp.x = new_distance;
+		temp.x = proper_distance;
 		transform.position = temp;
 		
 		// Set the position of the camera on the x-z plane to:
@@ -66,9 +60,8 @@ public class CamSmoothFollow : MonoBehaviour
 
 		
 		// Set the height of the camera
-		float change_height = height;
 		Vector3 temp1 = transform.position;
-		temp1.y =change_height;
+		temp1.y =height;
 		transform.position = temp1;
 		}
 		else{

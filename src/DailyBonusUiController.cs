@@ -32,7 +32,7 @@ public class DailyBonusUiController : MonoBehaviour
 	{
 		// The Day handlers and ActiveRewardImage rely on this being found. When it is null, Awake
 		// skips all setup.
-		refCheckDailyBonus = FindObjectOfType(typeof(CheckDailyBonuns)) as CheckDailyBonuns;
+		refCheckDailyBonus = FindObjectOfType<CheckDailyBonuns>();
 
 		if (refCheckDailyBonus != null) {
 			int _status = refCheckDailyBonus.CurrentGiftStatus ();
@@ -162,7 +162,7 @@ public class DailyBonusUiController : MonoBehaviour
 
 	public void ShowCoins_Effect_And_Sound(int id)
 	{
-		GameObject effect =  Instantiate(CoinsEffect, transform.position, Quaternion.identity) as GameObject;
+		GameObject effect =  Instantiate(CoinsEffect, transform.position, Quaternion.identity);
 
 		// The effect is parented to the claimed day's button so it plays over that reward. It is
 		// destroyed after two seconds.

@@ -84,7 +84,6 @@ public class EnemySelection : MonoBehaviour
         for (int i = 0; i < ref_particles.Length; i++)
         {
             ref_particles[i].SetActive(value);
-            ref_particles[i].SetActive(value);
         }
     }
     public void enableBtns()
@@ -95,7 +94,7 @@ public class EnemySelection : MonoBehaviour
         ref_winingPrice.text = (entryLevelsCash[Singleton<GameController>.Instance.SelectedLevel - 1] * 2).ToString();
         Singleton<GameController>.Instance.setwiningCash(entryLevelsCash[Singleton<GameController>.Instance.SelectedLevel - 1] * 2);
         // Parses the displayed text, so both fields must hold plain integers or int.Parse throws.
-        if (int.Parse(totalCoins.text.ToString()) >= int.Parse(ref_entryFeesEnemy.text.ToString()))
+        if (int.Parse(totalCoins.text) >= int.Parse(ref_entryFeesEnemy.text))
         {
             ref_loading.enabled = false;
             ref_play.SetActive(true);

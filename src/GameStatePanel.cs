@@ -111,7 +111,7 @@ public class GameStatePanel : BaseUI
 		// needed.
 		luckyNo = UnityEngine.Random.Range(1,4);
 		Debug.Log("HELLO "+luckyNo);
-		ref_inventory.GetComponent<Image>().sprite = ref_inventorySprites[luckyNo-1];
+		ref_inventory.sprite = ref_inventorySprites[luckyNo-1];
 		if(luckyNo==1)
 		{
 			ref_bonusMsg.text = "You have been awarded with 10 $";

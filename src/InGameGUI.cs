@@ -155,7 +155,7 @@ public class InGameGUI : MonoBehaviour
 		button_controller = GameObject.FindGameObjectWithTag("button_controller"); 
 		InGameGUI.is_paused = false ;
 		player = GameObject.FindGameObjectWithTag("Player"); 
-		player_script = player.GetComponent("player_controls")as player_controls;
+		player_script = player.GetComponent<player_controls>();
 		highest_score = PlayerPrefs.GetInt("highest_score",0); 
 		// The scale is taken once here, so a later change in screen size does not rescale the HUD.
 		rx =  Screen.width/native_width;
@@ -416,9 +416,7 @@ public class InGameGUI : MonoBehaviour
 			
 			final_cash = cashier[0]+cashier[1]+cashier[2]+cashier[3];
 			
-			int total_games_played = PlayerPrefs.GetInt("TotalCoins",0);
-        	total_games_played = total_games_played + final_cash;
-			Singleton<GameController>.Instance.storeManager.addCoins(final_cash);
+				Singleton<GameController>.Instance.storeManager.addCoins(final_cash);
 			
 			
 			print("final_cash "+final_cash);

@@ -84,7 +84,7 @@ public class LevelManager : MonoBehaviour
             // Found in the scene on first access and cached. Stays null if no LevelManager exists.
             if (_instance == null)
             {
-                _instance = (LevelManager)FindObjectOfType(typeof(LevelManager));
+                _instance = FindObjectOfType<LevelManager>();
             }
             return _instance;
         }

@@ -33,9 +33,8 @@ public class cam_follow : MonoBehaviour
 		// Offsets along the smoothed yaw, not the target's current yaw.
 		transform.position -= currentRotation * Vector3.forward * distance;
 		
-		float use_height = currentHeight;
 		Vector3 temp = transform.position;
-		temp.y =use_height;
+		temp.y =currentHeight;
 		transform.position = temp;
 		
 		// Always look at the target

@@ -48,9 +48,8 @@ public class car_AI : MonoBehaviour {
         }
         intial_pos = gameObject.transform.position;
         collider = gameObject.GetComponent<BoxCollider>();
-        Transform value = gameObject.transform.GetChild(0);
-        child = value.gameObject;
-        child_mesh = child.GetComponent("MeshRenderer") as MeshRenderer;
+        child = gameObject.transform.GetChild(0).gameObject;
+        child_mesh = child.GetComponent<MeshRenderer>();
         if (child_mesh == null) {
             child_mesh = child.GetComponentInChildren<MeshRenderer>();
         }

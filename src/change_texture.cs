@@ -8,7 +8,7 @@ public class change_texture : MonoBehaviour {
 
 	// Use this for initialization
 	void Start () {
-		mine_renderer = (Renderer)gameObject.GetComponent("Renderer");
+		mine_renderer = gameObject.GetComponent<Renderer>();
 
 
 		// Stages 1 to 3 use the texture at the same index. Element 0 and any other stage keep the

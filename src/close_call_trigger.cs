@@ -17,7 +17,7 @@ public class close_call_trigger : MonoBehaviour
     bool flag_skidmarks;
     void Start()
     {
-        player_script = GameObject.FindGameObjectWithTag("Player").GetComponent("player_controls") as player_controls;
+        player_script = GameObject.FindGameObjectWithTag("Player").GetComponent<player_controls>();
         // score and flag_combo are static, so they are shared by every trigger and reset here each
         // run.
         flag_combo = false;
@@ -68,8 +68,8 @@ public class close_call_trigger : MonoBehaviour
             if (player_script.player_speed >= speed_threhold)
             {
                 GameObject score_text;
-                score_text = Instantiate(text_prefab, instantiate_pt.position, Quaternion.identity) as GameObject;
-                TextMesh temp_text = score_text.GetComponent("TextMesh") as TextMesh;
+                score_text = Instantiate(text_prefab, instantiate_pt.position, Quaternion.identity);
+                TextMesh temp_text = score_text.GetComponent<TextMesh>();
                 // Combo points rise 100, 200, 300…, giving 600 total for three misses.
                 if (flag_combo == false)
                 {

@@ -15,7 +15,7 @@ public class day_night_controller : MonoBehaviour {
 		is_day = true;
 
 		if (Singleton<GameController>.Instance.selectedStage > 3) {
-			main_light.intensity = 0.0f;;
+			main_light.intensity = 0.0f;
 		}
 	}
 	

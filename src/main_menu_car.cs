@@ -248,7 +248,7 @@ public class main_menu_car : MonoBehaviour {
 		
 		}
 		else{
-			GUI.DrawTexture(new Rect(0,0,1280,800),info);
+			GUI.DrawTexture(new Rect(0,0,native_width,native_height),info);
 			if(info_btnR.Contains(UnityEngine.Event.current.mousePosition) && UnityEngine.Event.current.type == EventType.MouseUp){
 				is_info = false;
 			}

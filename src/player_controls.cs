@@ -292,9 +292,9 @@ public class player_controls : MonoBehaviour {
 		last_z_pos = transform.position.z;
 	    player_speed = 3f;
 
-		child_mesh = child.GetComponent("MeshRenderer") as MeshRenderer;
+		child_mesh = child.GetComponent<MeshRenderer>();
 
-		child_trans = child.GetComponent("Transform") as Transform;
+		child_trans = child.transform;
 		ResetPoint = WaitTime * 2;
 		
 		opposit_lane_dis = 0f;
@@ -429,7 +429,7 @@ public class player_controls : MonoBehaviour {
 		}
 		
 		// Nitro only fills while riding above 35.
-		if(player_speed > 35.0f)
+		if(player_speed > combo_speed)
 		{
 			Fill_Boost();
 		}
@@ -655,13 +655,13 @@ public class player_controls : MonoBehaviour {
 			if (Input.GetKey(KeyCode.LeftArrow)) {
 			
 				// Keys ramp toward ±0.5 by 0.01 per frame and reach full steer after 100 frames.
-				dir.x = Mathf.Lerp (dir.x, -0.5f, btn_threshold); ;
+				dir.x = Mathf.Lerp (dir.x, -0.5f, btn_threshold);
 				btn_threshold += 0.01f;			
 				
 			}
 			else if (Input.GetKey(KeyCode.RightArrow)) {
 			
-				dir.x = Mathf.Lerp (dir.x, 0.5f, btn_threshold); ;
+				dir.x = Mathf.Lerp (dir.x, 0.5f, btn_threshold);
 				btn_threshold += 0.01f;
 
 			}
@@ -823,7 +823,7 @@ public class player_controls : MonoBehaviour {
 
 				Camera.main.SendMessage("play_accident_sound");
 
-				GameObject dust = (GameObject)Instantiate (side_way_prefab, 
+				GameObject dust = Instantiate (side_way_prefab, 
 				new Vector3 (37.5f, transform.position.y, transform.position.z), Quaternion.identity);
 
 				dust.transform.eulerAngles = new Vector3(0f, 0f, 90f);
@@ -840,7 +840,7 @@ public class player_controls : MonoBehaviour {
 				
 				Camera.main.SendMessage("play_accident_sound");
 				
-				GameObject dust = (GameObject)Instantiate (side_way_prefab, 
+				GameObject dust = Instantiate (side_way_prefab, 
 				new Vector3 (22.1f, transform.position.y, transform.position.z), Quaternion.identity);
 
 				dust.transform.eulerAngles = new Vector3(0f, 0f, 270f);

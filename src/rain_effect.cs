@@ -9,7 +9,7 @@ public class rain_effect : MonoBehaviour {
 	void Start () {
 
 		// An object tagged "Player" with a player_controls component must exist when this starts.
-		GameObject player = (GameObject)GameObject.FindGameObjectWithTag ("Player");
+		GameObject player = GameObject.FindGameObjectWithTag ("Player");
 		player_script = player.GetComponent<player_controls> ();
 
 		mine_trans = transform;

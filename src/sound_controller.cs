@@ -21,7 +21,7 @@ public class sound_controller : MonoBehaviour {
 		player = GameObject.FindGameObjectWithTag ("Player");
 		player_script = player.GetComponent<player_controls> ();
 
-		audio_player = gameObject.GetComponent("AudioSource") as AudioSource;
+		audio_player = gameObject.GetComponent<AudioSource>();
 	}
 
 

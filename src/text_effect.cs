@@ -9,7 +9,7 @@ public class text_effect : MonoBehaviour {
 
 	// Use this for initialization
 	void Start () {
-		text_mesh = gameObject.GetComponent("TextMesh") as TextMesh;
+		text_mesh = gameObject.GetComponent<TextMesh>();
 		r = text_mesh.color.r; g = text_mesh.color.g; b = text_mesh.color.b;
 
 		// Tilts the text 45 degrees about x.
