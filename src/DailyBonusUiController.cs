@@ -41,15 +41,15 @@ public class DailyBonusUiController : MonoBehaviour
 			// button is its amount label, so an amount of 50 shows "X50".
 			for (int i = 0; i < 7; i++) {
 				RewardImages [i].interactable = false;
-				RewardImages [i].gameObject.transform.GetChild (1).transform.gameObject.GetComponent<Text> ().text = "X" + RewardAmount [i];
-				print ("name is :" + RewardImages [i].gameObject.transform.GetChild (1).transform.gameObject.name);
+				RewardImages [i].transform.GetChild (1).GetComponent<Text> ().text = "X" + RewardAmount [i];
+				print ("name is :" + RewardImages [i].transform.GetChild (1).gameObject.name);
 			}
 
 			// Child 0 is the claimed marker. The first _status days show it, so a status of 3
 			// marks days 1 to 3.
 			if (_status != 0) {
 				for (int i = 0; i < _status; i++) {
-					RewardImages [i].gameObject.transform.GetChild (0).transform.gameObject.SetActive (true);
+					RewardImages [i].transform.GetChild (0).gameObject.SetActive (true);
 				}
 			}
 		}
@@ -76,7 +76,7 @@ public class DailyBonusUiController : MonoBehaviour
 		refCheckDailyBonus.RewardCollected (RewardAmount [0]);
 
 
-		RewardImages [0].gameObject.transform.GetChild (0).transform.gameObject.SetActive (true);
+		RewardImages [0].transform.GetChild (0).gameObject.SetActive (true);
 
 		RewardImages [0].interactable = false;
 
@@ -90,7 +90,7 @@ public class DailyBonusUiController : MonoBehaviour
 		refCheckDailyBonus.RewardCollected (RewardAmount [1]);
 
 
-		RewardImages [1].gameObject.transform.GetChild (0).transform.gameObject.SetActive (true);
+		RewardImages [1].transform.GetChild (0).gameObject.SetActive (true);
 
 		RewardImages [1].interactable = false;
 
@@ -102,7 +102,7 @@ public class DailyBonusUiController : MonoBehaviour
 	{
 		refCheckDailyBonus.RewardCollected (RewardAmount [2]);
 	
-		RewardImages [2].gameObject.transform.GetChild (0).transform.gameObject.SetActive (true);
+		RewardImages [2].transform.GetChild (0).gameObject.SetActive (true);
 
 		RewardImages [2].interactable = false;
 
@@ -114,7 +114,7 @@ public class DailyBonusUiController : MonoBehaviour
 	{
 		refCheckDailyBonus.RewardCollected (RewardAmount [3]);
 
-		RewardImages [3].gameObject.transform.GetChild (0).transform.gameObject.SetActive (true);
+		RewardImages [3].transform.GetChild (0).gameObject.SetActive (true);
 
 		RewardImages [3].interactable = false;
 
@@ -126,7 +126,7 @@ public class DailyBonusUiController : MonoBehaviour
 	{
 		refCheckDailyBonus.RewardCollected (RewardAmount [4]);
 
-		RewardImages [4].gameObject.transform.GetChild (0).transform.gameObject.SetActive (true);
+		RewardImages [4].transform.GetChild (0).gameObject.SetActive (true);
 
 		RewardImages [4].interactable = false;
 
@@ -139,7 +139,7 @@ public class DailyBonusUiController : MonoBehaviour
 		refCheckDailyBonus.RewardCollected (RewardAmount [5]);
 
 
-		RewardImages [5].gameObject.transform.GetChild (0).transform.gameObject.SetActive (true);
+		RewardImages [5].transform.GetChild (0).gameObject.SetActive (true);
 
 		RewardImages [5].interactable = false;
 
@@ -152,7 +152,7 @@ public class DailyBonusUiController : MonoBehaviour
 		refCheckDailyBonus.RewardCollected (RewardAmount [6]);
 
 
-		RewardImages [6].gameObject.transform.GetChild (0).transform.gameObject.SetActive (true);
+		RewardImages [6].transform.GetChild (0).gameObject.SetActive (true);
 
 		RewardImages [6].interactable = false;
 

@@ -6,7 +6,7 @@ public class Detect_Left_Car : MonoBehaviour {
 	void Start () {
 		// Start replaces any Inspector value with the direct parent, which must carry
 		// Enemy_Bike_AI.
-		_Parent = transform.gameObject.transform.parent.gameObject;
+		_Parent = transform.parent.gameObject;
 	}
 	
 	// Update is called once per frame

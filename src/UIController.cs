@@ -2,10 +2,6 @@ using UnityEngine;
 
 public class UIController : MonoBehaviour
 {
-    public UIController()
-    {
-
-    }
 	#region Custom Methods
 	private void Awake() {
 		// Registers with GameController in Awake, so other scripts can reach it from their Start
