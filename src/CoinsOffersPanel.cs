@@ -233,8 +233,7 @@ public class CoinsOffersPanel : MonoBehaviour
             currentDate = DateTime.Now;
             // Convert.ToInt64 throws if the stored string is not an integer; HasKey only guards a
             // missing key.
-            long temp = Convert.ToInt64(PlayerPrefs.GetString("NowDate"));
-            DateTime oldDate = DateTime.FromBinary(temp);
+            DateTime oldDate = DateTime.FromBinary(Convert.ToInt64(PlayerPrefs.GetString("NowDate")));
             Difference = currentDate.Subtract(oldDate);
         }
     }

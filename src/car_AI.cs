@@ -240,9 +240,9 @@ public class car_AI : MonoBehaviour {
     /// <summary>
     /// Explosion is only triggered on the next active Update, which disables the car first.
     /// </summary>
-    public void try_animations(Vector3 temp) {
+    public void try_animations(Vector3 car_pos) {
         flag_destroy_animation = true;
-        target = temp;
+        target = car_pos;
         collider.enabled = false;
         Time.timeScale = 0.4f;
     }
