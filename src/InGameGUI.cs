@@ -416,7 +416,7 @@ public class InGameGUI : MonoBehaviour
 			
 			final_cash = cashier[0]+cashier[1]+cashier[2]+cashier[3];
 			
-				Singleton<GameController>.Instance.storeManager.addCoins(final_cash);
+			Singleton<GameController>.Instance.storeManager.addCoins(final_cash);
 			
 			
 			print("final_cash "+final_cash);
